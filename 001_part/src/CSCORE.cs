@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class CSCORE : MonoBehaviour {
+
+	public static int coin_pub;
+
+	// Use this for initialization
+	void Start () {
+		CSCORE.coin_pub = PlayerPrefs.GetInt("coins");
+	}
+	
+	// Update is called once per frame
+	void LateUpdate () {
+		bool COL = true;
+		guiText.text = "" + CSCORE.coin_pub;
+		
+		if (Wheel_Controller.gameEnd == COL)
+		{
+			// Only raises the saved total, so a lower in-memory count never overwrites a higher
+			// stored one.
+			if (CSCORE.coin_pub > (PlayerPrefs.GetInt("coins"))) PlayerPrefs.SetInt("coins", CSCORE.coin_pub);			
+			
+		}
+	}
+	
+		
+	static CSCORE()
+	{
+		CSCORE.coin_pub = 0;
+	}
+}
