@@ -102,6 +102,7 @@ public class Wheel_Controller : MonoBehaviour {
 	{
 		bool COL = true;
 		Exit();
+		if(Input.touchCount > 0) gameStarted = true;
 		if(gameStarted ==COL)
 		{	
 		touch_Control();	 
