@@ -1,18 +1,18 @@
 using System;
 using UnityEngine;
 
-// The game's scene as the scene file would hold it, inspector values included, and the device's
-// part: fingers, keys and frames at 50 a second. The example and the tests both play through it.
+// The game's scene as the scene file would hold it, and the device's part: fingers, keys and frames at
+// 50 a second. The example and the tests both play through it.
 public class Scene
 {
 	public const float Frame = 0.02f;
 	// The pause and play buttons share one place on a 1280 x 720 screen, counted from the bottom left.
-	public static readonly Rect Buttons = new Rect(1200, 640, 80, 80);
+	public static readonly Rect Buttons = new(1200, 640, 80, 80);
 
 	public Wheel_Controller ball;
 	public GUIText score, coins;
 
-	// Loads a new level with the game's objects and runs its first frame.
+	// A new level with the game's objects, inspector values included, after its first frame.
 	public static Scene Build()
 	{
 		Engine.Reset();
@@ -20,48 +20,45 @@ public class Scene
 		wheel.AddComponent<Rigidbody>();
 		wheel.AddComponent<Renderer>();
 		wheel.AddComponent<AudioSource>();
-		var scene = new Scene { ball = wheel.AddComponent<Wheel_Controller>(), score = Text<MSCORE>("MSCORE"), coins = Text<CSCORE>("CSCORE") };
-		scene.ball.speed = 10;
-		scene.ball.minSwipeDistY = 100;
-		scene.ball.pauseButton = Button("PauseButton");
-		scene.ball.playButton = Button("PlayButton");
-		scene.ball.pauseObj = new GameObject("Paused");
-		scene.ball.wheel_Destroy_effect = new GameObject("Wheel_Destroy").transform;
-		scene.ball.jumpSound = new AudioClip { name = "jump" };
-		scene.ball.expSound = new AudioClip { name = "explosion" };
+		var ball = wheel.AddComponent<Wheel_Controller>();
+		ball.speed = 10;
+		ball.minSwipeDistY = 100;
+		ball.pauseButton = Button();
+		ball.playButton = Button();
+		ball.pauseObj = new GameObject("Paused");
+		ball.wheel_Destroy_effect = new GameObject("Wheel_Destroy").transform;
+		ball.jumpSound = new AudioClip { name = "jump" };
+		ball.expSound = new AudioClip { name = "explosion" };
+		var scene = new Scene { ball = ball, score = Text<MSCORE>(), coins = Text<CSCORE>() };
 		Engine.Step(Frame);
 		return scene;
 	}
 
-	static GUIText Text<T>(string name) where T : MonoBehaviour, new()
+	static GUIText Text<T>() where T : MonoBehaviour, new()
 	{
-		var text = new GameObject(name);
+		var text = new GameObject(typeof(T).Name);
 		text.AddComponent<T>();
 		return text.AddComponent<GUIText>();
 	}
 
-	static GUITexture Button(string name)
+	static GUITexture Button()
 	{
-		var button = new GameObject(name).AddComponent<GUITexture>();
+		var button = new GameObject("Button").AddComponent<GUITexture>();
 		button.pixelInset = Buttons;
 		return button;
 	}
 
 	public void Tap(float x, float y) => Stroke(x, y, y);
 
-	// A finger from the middle of the screen 200 px up (1) or down (-1).
+	// A finger from the middle 200 px up (1) or down (-1).
 	public void Swipe(int direction) => Stroke(640, 360, 360 + 200 * direction);
 
 	// A finger down in one frame and up in the next.
 	void Stroke(float x, float y, float upY)
 	{
-		Finger(x, y, TouchPhase.Began);
-		Finger(x, upY, TouchPhase.Ended);
-	}
-
-	void Finger(float x, float y, TouchPhase phase)
-	{
-		Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = phase } };
+		Input.touches = new[] { new Touch { position = new(x, y), phase = TouchPhase.Began } };
+		Engine.Step(Frame);
+		Input.touches = new[] { new Touch { position = new(x, upY), phase = TouchPhase.Ended } };
 		Engine.Step(Frame);
 	}
 

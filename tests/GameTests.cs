@@ -9,6 +9,7 @@ public class GameTests
 	Scene scene;
 	Wheel_Controller Ball => scene.ball;
 	Vector3 At => Ball.transform.position;
+	float Rise => Ball.rigidbody.velocity.y;
 
 	public GameTests()
 	{
@@ -34,15 +35,10 @@ public class GameTests
 	}
 
 	[Fact]
-	public void BallRollsForwardUpToTopSpeed()
+	public void BallRollsForwardUpToTopSpeedThatStepsWithWholeSeconds()
 	{
 		Start(3);
 		Assert.Equal(15, Ball.currentSpeed);
-	}
-
-	[Fact]
-	public void TopSpeedStepsWithWholeSecondsSinceLoad()
-	{
 		foreach (var (seconds, top) in new[] { (9.9f, 15), (10f, 16), (3599f, 33), (3600f, 35) })
 		{
 			Time.timeSinceLevelLoad = seconds;
@@ -56,44 +52,39 @@ public class GameTests
 	{
 		Start();
 		Input.acceleration = new Vector3(0.5f, 0, 0);
-		Engine.Step(Scene.Frame);
+		scene.Wait(Scene.Frame);
 		Assert.Equal(0.2f, At.x, 3);
 		Ball.control = 0;
 		Input.axes["Horizontal"] = -0.5f;
-		Engine.Step(Scene.Frame);
+		scene.Wait(Scene.Frame);
 		Assert.Equal(0.1f, At.x, 3);
-		foreach (var x in new[] { 2.7f, -2.7f })
+		foreach (var (from, to) in new[] { (2.7f, -2.6f), (-2.7f, 2.6f) })
 		{
-			Ball.transform.position.x = x;
-			Engine.Step(Scene.Frame);
-			Assert.Equal(-x / 2.7f * 2.6f, At.x, 3);
+			Ball.transform.position.x = from;
+			scene.Wait(Scene.Frame);
+			Assert.Equal(to, At.x, 3);
 		}
 	}
 
 	[Fact]
-	public void SwipeUpJumpsOnlyFromTheGround()
+	public void SwipeUpJumpsOnlyFromTheGroundAndDownSlamsOnlyFrom1Point8Up()
 	{
 		Start();
 		scene.Swipe(1);
-		Assert.Equal(8, Ball.rigidbody.velocity.y);
+		Assert.Equal(8, Rise);
 		Assert.Equal("jump", Ball.audio.lastPlayed.name);
 		scene.Swipe(1);
-		Assert.True(Ball.rigidbody.velocity.y < 8);
+		Assert.True(Rise < 8);
 		scene.Wait(2);
 		scene.Swipe(1);
-		Assert.Equal(8, Ball.rigidbody.velocity.y);
-	}
-
-	[Fact]
-	public void SwipeDownSlamsOnlyFromHeight1Point8Up()
-	{
-		Start();
+		Assert.Equal(8, Rise);
+		Ball.rigidbody.velocity.y = 0;
 		Ball.transform.position.y = 1.7f;
 		scene.Swipe(-1);
-		Assert.True(Ball.rigidbody.velocity.y > -1);
+		Assert.True(Rise > -1);
 		Ball.transform.position.y = 2;
 		scene.Swipe(-1);
-		Assert.True(Ball.rigidbody.velocity.y < -12);
+		Assert.True(Rise < -12);
 	}
 
 	[Fact]
@@ -117,8 +108,7 @@ public class GameTests
 		Start();
 		TapButton();
 		scene.Escape();
-		Assert.False(Wheel_Controller.gameStarted);
-		Assert.Equal(1, Time.timeScale);
+		Assert.True(!Wheel_Controller.gameStarted && Time.timeScale == 1);
 		Assert.Equal("Load_Exit", Application.loadedLevelName);
 	}
 
@@ -137,8 +127,7 @@ public class GameTests
 		Assert.Equal(5, PlayerPrefs.GetInt("airads"));
 		Assert.Null(Application.loadedLevelName);
 		scene.Wait(3);
-		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.Equal(0, Time.timeScale);
+		Assert.True(Application.loadedLevelName == "Loading" && Time.timeScale == 0);
 	}
 
 	[Fact]
@@ -146,14 +135,13 @@ public class GameTests
 	{
 		var score = GameObject.Find("MSCORE").GetComponent<MSCORE>();
 		Start(2);
-		Assert.Equal("" + (int)Mathf.Round(Time.timeSinceLevelLoad * 15 / 3), scene.score.text);
+		Assert.Equal("" + Mathf.Round(Time.timeSinceLevelLoad * 15 / 3), scene.score.text);
 		Assert.False(score.scoreTrue);
 		scene.Obstacle();
 		scene.Wait(0.5f);
 		var final = scene.score.text;
 		scene.Wait(1);
-		Assert.Equal(final, scene.score.text);
-		Assert.True(score.scoreTrue);
+		Assert.True(score.scoreTrue && scene.score.text == final);
 	}
 
 	[Fact]
@@ -168,7 +156,7 @@ public class GameTests
 		scene.Wait(1);
 		Assert.Equal(5, PlayerPrefs.GetInt("coins"));
 		CSCORE.coin_pub = 7;
-		Engine.Step(Scene.Frame);
+		scene.Wait(Scene.Frame);
 		Assert.Equal(7, PlayerPrefs.GetInt("coins"));
 	}
 }

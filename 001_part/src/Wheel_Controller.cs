@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class Wheel_Controller : MonoBehaviour {
+public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 	
 	public int rotationSpeed = 100;
 	public float jumpHeight = 8f;
@@ -48,6 +48,7 @@ public class Wheel_Controller : MonoBehaviour {
 		 gameStarted =false; 
 		playButton.enabled = false;
         pauseObj.gameObject.SetActive(false);
+		SGPManager.Instance.GpConnectionListener = this;
 	}
 	
 	void FixedUpdate () {
@@ -114,13 +115,15 @@ public class Wheel_Controller : MonoBehaviour {
 	
 	void Exit()
 	{
-	   if(Input.GetKeyDown(KeyCode.Escape))
+	   if(Input.GetKeyDown(KeyCode.Escape)) OnSessionClosed();
+	}
+
+	public void OnSessionClosed()
 	   {
 	    gameStarted = false;
 	    Time.timeScale = 1;
 	    Application.LoadLevel("Load_Exit");
 	   }
-	}
 	
     void OnCollisionStay() 
 		{
@@ -258,6 +261,14 @@ public class Wheel_Controller : MonoBehaviour {
 							 // touched tracks paused state so pause and resume alternate and a tap
 							 // cannot trigger both.
 							 if( pauseButton.HitTest( Input.touches[i].position ) && !touched)				    
+							  OnDisconnected();
+							  else if( playButton.HitTest( Input.touches[i].position )&&(touched==COL))
+							   OnConnected();
+							}
+						}
+						}
+
+					public void OnDisconnected()
 							  {
 							  	Time.timeScale = 0;
 							  	 touched = true;
@@ -267,7 +278,8 @@ public class Wheel_Controller : MonoBehaviour {
 							  	 pauseObj.gameObject.SetActive (true);
 							  	
 							  }
-							  else if( playButton.HitTest( Input.touches[i].position )&&(touched==COL))
+
+					public void OnConnected()
 							   { 
 							   	Time.timeScale = 1;
 							   	touched = false;
@@ -275,8 +287,5 @@ public class Wheel_Controller : MonoBehaviour {
 							   	pauseButton.enabled = true; // pause button 
 							   	pauseObj.gameObject.SetActive (false);
 							   }
-							}
-						}
-						}
 						
 }

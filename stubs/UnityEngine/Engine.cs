@@ -1,5 +1,4 @@
-// Stand-in for the engine's player loop and physics: Step runs one frame of the live objects, Reset
-// loads an empty level. Gravity, a floor at y = 0 and 1-unit triggers are all the physics there is.
+// Stand-in for the engine's player loop and physics: Step runs one frame, Reset loads an empty level.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,7 +38,7 @@ public static class Engine
 		routines.RemoveAll(due.Contains);
 		due.ForEach(r => StartCoroutine(r.routine));
 		live.ForEach(b => b.Receive("LateUpdate"));
-		Input.touches = new Touch[0];
+		Input.touches = [];
 		Input.keysDown.Clear();
 	}
 
@@ -52,9 +51,11 @@ public static class Engine
 		inside.Clear();
 		Time.timeScale = 1;
 		Time.timeSinceLevelLoad = 0;
-		Input.acceleration = Vector3.zero;
+		Input.acceleration = default;
 		Input.axes.Clear();
 		Application.loadedLevelName = null;
+		com.unity3d.player.UnityPlayer.currentActivity = new game.GroupPlayActivity();
+		game.GroupPlayActivity.cleanup();
 	}
 
 	static List<T> Live<T>() => GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToList();
@@ -65,23 +66,20 @@ public static class Engine
 		{
 			if (body.constraints == RigidbodyConstraints.FreezeAll)
 			{
-				body.velocity = Vector3.zero;
+				body.velocity = default;
 				continue;
 			}
 			body.velocity.y -= 9.81f * dt;
 			var p = body.transform.position + body.velocity * dt;
-			var grounded = p.y <= 0;
-			if (grounded)
+			body.transform.position = p with { y = Math.Max(p.y, 0) };
+			if (p.y <= 0)
 			{
-				p.y = 0;
 				body.velocity.y = Math.Max(body.velocity.y, 0);
-			}
-			body.transform.position = p;
-			if (grounded)
 				body.gameObject.SendMessage("OnCollisionStay");
+			}
 			foreach (var collider in Live<Collider>())
 			{
-				if ((collider.transform.position - p).magnitude >= 1)
+				if ((collider.transform.position - body.transform.position).magnitude >= 1)
 					inside.Remove((body, collider));
 				else if (inside.Add((body, collider)))
 					body.gameObject.SendMessage("OnTriggerEnter", collider);

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's objects and components: plain objects holding what the game's
-// scripts use. Messages (Awake, Start, Update, ...) are called by name, as the engine does.
+// Stand-in for the Unity engine's objects and components; messages are called by name, as the engine does.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,13 +16,13 @@ public class Object
 	public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
 	public static bool operator !=(Object a, Object b) => !(a == b);
 
-	// Copies a component's object as name + "(Clone)", placed there, and gives back its transform.
+	// A copy of a component's object, named name + "(Clone)", placed there; gives back its transform.
 	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 	{
-		var copy = new GameObject(((Component)original).gameObject.name + "(Clone)");
-		copy.transform.position = position;
-		copy.transform.rotation = rotation;
-		return copy.transform;
+		var copy = new GameObject(((Component)original).gameObject.name + "(Clone)").transform;
+		copy.position = position;
+		copy.rotation = rotation;
+		return copy;
 	}
 }
 
@@ -31,7 +30,7 @@ public class GameObject : Object
 {
 	internal static readonly List<GameObject> all = new();
 	internal readonly List<Component> components = new();
-	public string tag = "Untagged";
+	public string tag;
 	public Transform transform;
 	public bool activeSelf { get; private set; } = true;
 
@@ -72,7 +71,7 @@ public class Component : Object
 	public Renderer renderer => gameObject.GetComponent<Renderer>();
 	public AudioSource audio => gameObject.GetComponent<AudioSource>();
 
-	// Calls this component's method of that name, private too; an IEnumerator goes on as a coroutine.
+	// Calls the method of that name, private too; one that gives an IEnumerator runs as a coroutine.
 	internal void Receive(string method, object arg = null)
 	{
 		var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -89,17 +88,8 @@ public class Collider : Component { }
 public class AudioClip : Object { }
 public class GUIText : Behaviour { public string text; }
 
-public class AudioSource : Component
-{
-	public AudioClip lastPlayed;
-	public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
-}
-
-public class GUITexture : Behaviour
-{
-	public Rect pixelInset;
-	public bool HitTest(Vector2 screenPosition) => pixelInset.Contains(screenPosition);
-}
+public class AudioSource : Component { public AudioClip lastPlayed; public void PlayOneShot(AudioClip clip) => lastPlayed = clip; }
+public class GUITexture : Behaviour { public Rect pixelInset; public bool HitTest(Vector2 point) => pixelInset.Contains(point); }
 
 public enum RigidbodyConstraints { None, FreezeAll }
 

@@ -1,5 +1,4 @@
-// Stand-in for the engine's value types and static services: vectors, time, the device's input (set
-// by the example or a test before a frame), levels, saved preferences and the log.
+// Stand-in for the engine's values and services; Input is the device, set before a frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,17 +6,14 @@ using System.Linq;
 
 namespace UnityEngine;
 
-public struct Vector2
+public struct Vector2(float x, float y)
 {
-	public float x, y;
-	public Vector2(float x, float y) => (this.x, this.y) = (x, y);
+	public float x = x, y = y;
 }
 
-public struct Vector3
+public struct Vector3(float x, float y, float z)
 {
-	public float x, y, z;
-	public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
-	public static Vector3 zero => new(0, 0, 0);
+	public float x = x, y = y, z = z;
 	public static Vector3 up => new(0, 1, 0);
 	public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -28,10 +24,9 @@ public struct Vector3
 
 public struct Quaternion { }
 
-public struct Rect
+public struct Rect(float x, float y, float width, float height)
 {
-	public float x, y, width, height;
-	public Rect(float x, float y, float width, float height) => (this.x, this.y, this.width, this.height) = (x, y, width, height);
+	public float x = x, y = y, width = width, height = height;
 	public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 }
 
@@ -41,36 +36,25 @@ public static class Mathf
 	public static float Sign(float f) => f >= 0 ? 1 : -1;
 }
 
-public static class Time
-{
-	public static float timeScale = 1, timeSinceLevelLoad, deltaTime;
-}
+public static class Time { public static float timeScale = 1, timeSinceLevelLoad, deltaTime; }
 
 public enum TouchPhase { Began, Ended }
 public enum KeyCode { Escape }
 
-public struct Touch
-{
-	public Vector2 position;
-	public TouchPhase phase;
-}
+public struct Touch { public Vector2 position; public TouchPhase phase; }
 
 public static class Input
 {
 	public static Vector3 acceleration;
 	public static readonly Dictionary<string, float> axes = new();
 	public static readonly HashSet<KeyCode> keysDown = new();
-	public static Touch[] touches = { };
+	public static Touch[] touches = [];
 	public static int touchCount => touches.Length;
 	public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 	public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 }
 
-public class WaitForSeconds
-{
-	internal readonly float seconds;
-	public WaitForSeconds(float seconds) => this.seconds = seconds;
-}
+public class WaitForSeconds(float seconds) { internal readonly float seconds = seconds; }
 
 public static class Application
 {
@@ -78,7 +62,7 @@ public static class Application
 	public static void LoadLevel(string name) => loadedLevelName = name;
 }
 
-// key=value lines in a text file in the working folder, so the next run sees them.
+// Kept in a text file in the working folder, so the next run sees them.
 public static class PlayerPrefs
 {
 	const string path = "PlayerPrefs.txt";
@@ -97,7 +81,4 @@ public static class PlayerPrefs
 	}
 }
 
-public static class Debug
-{
-	public static void LogError(object message) => Console.Error.WriteLine(message);
-}
+public static class Debug { public static void LogError(object message) => Console.Error.WriteLine(message); }
