@@ -62,6 +62,7 @@ public static class Engine
 
 	static void Physics(float dt)
 	{
+		var colliders = Live<Collider>();
 		foreach (var body in Live<Rigidbody>())
 		{
 			if (body.constraints == RigidbodyConstraints.FreezeAll)
@@ -77,7 +78,7 @@ public static class Engine
 				body.velocity.y = Math.Max(body.velocity.y, 0);
 				body.gameObject.SendMessage("OnCollisionStay");
 			}
-			foreach (var collider in Live<Collider>())
+			foreach (var collider in colliders)
 			{
 				if ((collider.transform.position - body.transform.position).magnitude >= 1)
 					inside.Remove((body, collider));
