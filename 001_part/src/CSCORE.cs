@@ -11,10 +11,9 @@ public class CSCORE : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		bool COL = true;
 		guiText.text = "" + CSCORE.coin_pub;
 		
-		if (Wheel_Controller.gameEnd == COL)
+		if (Wheel_Controller.gameEnd)
 		{
 			// Only raises the saved total, so a lower in-memory count never overwrites a higher
 			// stored one.

@@ -25,10 +25,9 @@ public class MSCORE : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		bool COL = true;
 		// Score freezes once wheel_coll is set, e.g. 60 s at top speed 18 gives round(60*18/3) =
 		// 360.
-		if((Wheel_Controller.gameStarted== COL) && (MSCORE.wheel_coll==0)) 	score = (int)Mathf.Round(Time.timeSinceLevelLoad*Wheel_Controller.top_Speed/3); 
+		if(Wheel_Controller.gameStarted && (MSCORE.wheel_coll==0)) 	score = (int)Mathf.Round(Time.timeSinceLevelLoad*Wheel_Controller.top_Speed/3); 
 		guiText.text = "" + score;
  
 	}

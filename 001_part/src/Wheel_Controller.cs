@@ -53,8 +53,7 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 	
 	void FixedUpdate () {
 		float H = 0f;
-		bool COL = true;
-		if(gameStarted ==COL){
+		if(gameStarted){
 		topSpeedx();
 		
 		currentSpeed = rigidbody.velocity.magnitude;	
@@ -101,10 +100,9 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 		
 	void Update () 
 	{
-		bool COL = true;
 		Exit();
 		if(Input.touchCount > 0) gameStarted = true;
-		if(gameStarted ==COL)
+		if(gameStarted)
 		{	
 		touch_Control();	 
 		
@@ -137,8 +135,7 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 	
 	IEnumerator OnTriggerEnter(Collider info)	
 	{
-		bool COL =true;
-		if(gameStarted ==COL)
+		if(gameStarted)
 		{	
     	if(info.tag == "Finish")
     	 {
@@ -252,7 +249,6 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 					
 					public void Pause()
 					{
-						bool COL = true;
 						for (var i = 0; i < Input.touches.Length; i++) {
 
 						 if(Input.touches[i].phase == TouchPhase.Began)
@@ -262,7 +258,7 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 							 // cannot trigger both.
 							 if( pauseButton.HitTest( Input.touches[i].position ) && !touched)				    
 							  OnDisconnected();
-							  else if( playButton.HitTest( Input.touches[i].position )&&(touched==COL))
+							  else if( playButton.HitTest( Input.touches[i].position )&& touched)
 							   OnConnected();
 							}
 						}
