@@ -60,24 +60,21 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 		currentSpeed = Mathf.Round (currentSpeed);
 		top_Speed = (int)topSpeed;
 		
-		int zz =1;
-		Vector3 SP = new Vector3(0,0,zz);
+		Vector3 forward = new Vector3(0,0,1);
 		// Crossing either edge at 2.6 wraps the ball to the opposite edge instead of clamping it.
 		if(transform.position.x > 2.6f || transform.position.x < -2.6f)
 		{
 			if(transform.position.x > 2.6f)
 			{
-				float SpX = -2.6f;
-				Vector3 SP2 = transform.position;
-				SP2.x = SpX;
-				transform.position = SP2 ;
+				Vector3 position = transform.position;
+				position.x = -2.6f;
+				transform.position = position ;
 			}
 			else if(transform.position.x < -2.6f)
 			{
-				float SpX = 2.6f;
-				Vector3 SP2 = transform.position;
-				SP2.x = SpX;
-				transform.position = SP2 ;
+				Vector3 position = transform.position;
+				position.x = 2.6f;
+				transform.position = position ;
 			}
 			
 		}
@@ -90,7 +87,7 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 		// Moves by H/5 per physics step, e.g. full key axis 1 shifts 0.2 units.
 		transform.position = new Vector3(transform.position.x + H/5, transform.position.y, transform.position.z);
 		// Forward force only while below the time-based cap, so speed levels off at topSpeed.
-		if(rigidbody.velocity.magnitude < topSpeed) rigidbody.AddForce(SP*speed);
+		if(rigidbody.velocity.magnitude < topSpeed) rigidbody.AddForce(forward*speed);
 		
 		// Extra downward pull above height 8 keeps jumps from going too high.
 		if(transform.position.y > 8)rigidbody.AddForce(new Vector3(0,-10,0));
@@ -139,7 +136,7 @@ public class Wheel_Controller : MonoBehaviour, IConnectionStatus {
 		{	
     	if(info.tag == "Finish")
     	 {
-    		Transform effect = (Transform) Instantiate(wheel_Destroy_effect, transform.position , transform.rotation);
+    		Instantiate(wheel_Destroy_effect, transform.position , transform.rotation);
 		
 			
 			   	// Freezing and hiding the ball stops further collisions while the effect and sound
