@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CSCORE : MonoBehaviour {
 
-	public static int coin_pub;
+	public static int coin_pub = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -17,14 +17,8 @@ public class CSCORE : MonoBehaviour {
 		{
 			// Only raises the saved total, so a lower in-memory count never overwrites a higher
 			// stored one.
-			if (CSCORE.coin_pub > (PlayerPrefs.GetInt("coins"))) PlayerPrefs.SetInt("coins", CSCORE.coin_pub);			
+			if (CSCORE.coin_pub > PlayerPrefs.GetInt("coins")) PlayerPrefs.SetInt("coins", CSCORE.coin_pub);			
 			
 		}
-	}
-	
-		
-	static CSCORE()
-	{
-		CSCORE.coin_pub = 0;
 	}
 }

@@ -6,7 +6,7 @@ public class MSCORE : MonoBehaviour {
 	public int score;
 	public bool scoreTrue = false;
 	
-	public static bool submitScore;
+	public static bool submitScore = false;
 	public static int wheel_coll;
 	// Use this for initialization
 	
@@ -40,10 +40,5 @@ public class MSCORE : MonoBehaviour {
 		
 	}
 	
-
-	static MSCORE()
-	{
-		MSCORE.submitScore = (false);
-	}
 	
 }
